@@ -1,0 +1,46 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+    // A fresh start of the game from the host, with its save folder in a temporary directory.
+    public sealed class Play : IDisposable
+    {
+        public readonly string Folder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+        public readonly StringWriter Log = new StringWriter();
+
+        public Play(int seed = 1)
+        {
+            Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Folder);
+            Start(seed);
+        }
+
+        public void Start(int seed = 1)
+        {
+            Host.Program.Start();
+            Stage.Output = Log;
+            UnityEngine.Random.InitState(seed);
+        }
+
+        public void Restart()
+        {
+            Application.Quit();
+            Start();
+        }
+
+        public void Do(params string[] lines)
+        {
+            foreach (var line in lines) Host.Program.Command(line);
+        }
+
+        public void Dispose()
+        {
+            Stage.Output = Console.Out;
+            if (Directory.Exists(Folder)) Directory.Delete(Folder, true);
+        }
+    }
+}
