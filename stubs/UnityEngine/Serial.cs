@@ -33,10 +33,9 @@ namespace UnityEngine
         public static FieldInfo[] Fields(Type type) => cache.GetOrAdd(type, t =>
         {
             var list = new List<FieldInfo>();
-            for (var b = t; b != null && b != typeof(object) && b.Assembly != typeof(Serial).Assembly; b = b.BaseType)
+            for (var b = t; b != null && b != typeof(object); b = b.BaseType)
                 list.InsertRange(0, b.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                    .Where(f => (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && !f.IsNotSerialized && Serializable(f.FieldType)));
-            if (t.Assembly == typeof(Serial).Assembly && typeof(UnityEventBase).IsAssignableFrom(t)) list.Add(typeof(UnityEventBase).GetField("persistent"));
+                    .Where(f => (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute)) && Serializable(f.FieldType)));
             return list.ToArray();
         });
 

@@ -288,6 +288,7 @@ namespace UnityEngine
         // the copied hierarchy point at the copies.
         internal static GameObject Copy(GameObject original, Transform parent)
         {
+            if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
             var map = new Dictionary<Object, Object>();
             var pairs = new List<(Component from, Component to)>();
             batch++;
@@ -340,10 +341,9 @@ namespace UnityEngine
             foreach (var (c, j) in pending)
                 Serial.Apply(j, c, (path, t) =>
                 {
+                    if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t)) return Resources.Load(path, t);
                     Transform found = path == "." ? root.transform : root.transform.Find(path) ?? throw new InvalidDataException(file + ": no object " + path);
-                    if (t == typeof(GameObject)) return found.gameObject;
-                    if (typeof(Component).IsAssignableFrom(t)) return found.gameObject.GetComponent(t);
-                    return Resources.Load(path, t);
+                    return t == typeof(GameObject) ? found.gameObject : found.gameObject.GetComponent(t);
                 });
             return root;
         }
