@@ -15,12 +15,14 @@ public class Score_Manager : SigleManger_Mono<Score_Manager>
     public override void Awake() {
         base.Awake();
 		SigleManger<EventManager>.instatnce.AddEvent<int>("Add_Score", Add_Score);
+		SigleManger<EventManager>.instatnce.AddEvent("Update_jump_Counht", Update_jump_Counht);
         Cur_Score = 0;
 		Start_Game_Time = Time.time;
         Update_Score();
     }
     private void OnDestroy() {
         SigleManger<EventManager>.instatnce.RemoveEvent<int>("Add_Score", Add_Score);
+        SigleManger<EventManager>.instatnce.RemoveEvent("Update_jump_Counht", Update_jump_Counht);
     }
 
     private void Update() {
