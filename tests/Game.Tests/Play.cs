@@ -26,6 +26,22 @@ namespace Game.Tests
             UnityEngine.Random.InitState(seed);
         }
 
+        // Into the run from the menu, on a save that has left the tutorial unless newGame.
+        public static Play Run(bool newGame = false, int seed = 1)
+        {
+            var play = new Play(seed);
+            SaveManager.Instance.game_data.Is_NewGame = newGame;
+            play.Do("tap load_btn", "tap start_btn");
+            return play;
+        }
+
+        public static GameObject Spawn(string path, Vector3 position)
+        {
+            var go = SigleManger<PoolManager>.instatnce.spwnObj(path);
+            go.transform.position = position;
+            return go;
+        }
+
         public void Restart()
         {
             Application.Quit();
