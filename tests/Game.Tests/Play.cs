@@ -27,9 +27,12 @@ namespace Game.Tests
         }
 
         // Into the run from the menu, on a save that has left the tutorial unless newGame.
-        public static Play Run(bool newGame = false, int seed = 1)
+        // worn: armour ids put in the save before the game starts again.
+        public static Play Run(bool newGame = false, params int[] worn)
         {
-            var play = new Play(seed);
+            var play = new Play();
+            foreach (var id in worn) SaveManager.Instance.Save_Equip_Aromr_data.Add(SaveManager.Instance.ID_to_Aromr(id));
+            if (worn.Length > 0) play.Restart();
             SaveManager.Instance.game_data.Is_NewGame = newGame;
             play.Do("tap load_btn", "tap start_btn");
             return play;
