@@ -16,6 +16,7 @@ namespace Host
             Stage.Register(Scene_name.LoadScene, LoadScene);
             Stage.Register(Scene_name.Menu_Scene, Main_Menu);
             Stage.Register(Scene_name.Game_Scene, SampleScene);
+            Stage.Register(Scene_name.Creat_Scene, CreatScene);
         }
 
         // Every sound name the scripts play.
