@@ -17,6 +17,7 @@ namespace Host
             Stage.Register(Scene_name.Menu_Scene, Main_Menu);
             Stage.Register(Scene_name.Game_Scene, SampleScene);
             Stage.Register(Scene_name.Creat_Scene, CreatScene);
+            Stage.Register(Scene_name.setting_Scene, Setting);
         }
 
         // Every sound name the scripts play.

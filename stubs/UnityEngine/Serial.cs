@@ -39,6 +39,9 @@ namespace UnityEngine
             return list.ToArray();
         });
 
+        // Unity's serializer makes objects of classes that have no parameterless constructor too.
+        internal static object New(Type t) => t.IsValueType || t.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(t) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+
         // Null serializable fields get empty instances, as a scene-loaded object has in Unity.
         public static void Fill(object o, int depth = 0)
         {
@@ -51,7 +54,7 @@ namespace UnityEngine
                 {
                     if (t == typeof(string)) v = "";
                     else if (t.IsArray) v = Array.CreateInstance(Element(t), 0);
-                    else if (IsList(t) || IsClass(t) || typeof(UnityEventBase).IsAssignableFrom(t)) v = Activator.CreateInstance(t);
+                    else if (IsList(t) || IsClass(t) || typeof(UnityEventBase).IsAssignableFrom(t)) v = New(t);
                     else continue;
                     f.SetValue(o, v);
                 }
@@ -75,7 +78,7 @@ namespace UnityEngine
                 for (int i = 0; i < src.Count; i++) { var c = Copy(src[i], src[i]?.GetType() ?? e, map); if (t.IsArray) dst[i] = c; else dst.Add(c); }
                 return dst;
             }
-            object o = Activator.CreateInstance(v.GetType());
+            object o = New(v.GetType());
             CopyFields(v, o, map);
             return o;
         }
@@ -142,7 +145,7 @@ namespace UnityEngine
                 for (int i = 0; i < items.Count; i++) if (t.IsArray) list[i] = items[i]; else list.Add(items[i]);
                 return list;
             }
-            object obj = current ?? Activator.CreateInstance(t);
+            object obj = current ?? New(t);
             Apply(j, obj, resolve);
             return obj;
         }

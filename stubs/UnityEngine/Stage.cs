@@ -141,7 +141,7 @@ namespace UnityEngine
         {
             var b = Widget<Button>(name);
             if (b == null || !b.interactable) return false;
-            b.onDown.Invoke(); b.onUp.Invoke(); b.onClick.Invoke();
+            Dispatch(b.onDown.Invoke); Dispatch(b.onUp.Invoke); Dispatch(b.onClick.Invoke);
             Step();
             return true;
         }
@@ -150,7 +150,7 @@ namespace UnityEngine
         {
             var f = Widget<TMP_InputField>(name);
             if (f == null) return false;
-            f.text = text;
+            Dispatch(() => f.text = text);
             Step();
             return true;
         }
@@ -159,9 +159,16 @@ namespace UnityEngine
         {
             var s = Widget<Slider>(name);
             if (s == null) return false;
-            s.value = value;
+            Dispatch(() => s.value = value);
             Step();
             return true;
+        }
+
+        // An exception in a UI event is logged, as Unity's event system does.
+        static void Dispatch(Action a)
+        {
+            try { a(); }
+            catch (Exception e) { Debug.LogException(e is TargetInvocationException t ? t.InnerException : e); }
         }
 
         internal static void Quit()
