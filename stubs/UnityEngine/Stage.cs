@@ -150,7 +150,7 @@ namespace UnityEngine
         {
             var f = Widget<TMP_InputField>(name);
             if (f == null) return false;
-            Dispatch(() => f.text = text);
+            Dispatch(() => f.Type(text));
             Step();
             return true;
         }

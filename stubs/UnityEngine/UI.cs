@@ -148,6 +148,15 @@ namespace TMPro
             get => _text;
             set { string v = value ?? ""; if (v == _text) return; _text = v; onValueChanged.Invoke(v); }
         }
+
+        // Typing into the emptied field: with a validator each character goes through it.
+        public void Type(string input)
+        {
+            if (inputValidator == null) { text = input; return; }
+            string t = ""; int pos = 0;
+            foreach (char c in input) inputValidator.Validate(ref t, ref pos, c);
+            text = t;
+        }
     }
 
     public class TMP_Dropdown : Behaviour { public int value; }
