@@ -50,7 +50,6 @@ namespace UnityEngine
         internal bool activeSelf_ = true, keep, asset;
         public Transform transform { get; internal set; }
         public int layer;
-        public string tag = "Untagged";
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] components)
@@ -115,7 +114,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
-        public string tag => gameObject.tag;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public bool TryGetComponent<T>(out T c) => gameObject.TryGetComponent(out c);
@@ -141,8 +139,6 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) => Stage.StartRoutine(this, routine);
         public void StopCoroutine(IEnumerator routine) { foreach (var r in routines) if (r.Holds(routine)) r.done = true; }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-        public void StopAllCoroutines() { foreach (var r in routines) r.done = true; }
     }
 
     public class Transform : Component, IEnumerable
@@ -182,7 +178,6 @@ namespace UnityEngine
 
         public Transform root => _parent is null ? this : _parent.root;
         public int childCount => children.Count;
-        public Transform GetChild(int i) => children[i];
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
         public Transform Find(string path)
         {
@@ -258,7 +253,6 @@ namespace UnityEngine
     {
         public bool allowSceneActivation = true;
         public bool isDone { get; internal set; }
-        public float progress => isDone ? 1f : 0f;
     }
 
     public class ScriptableObject : Object { }

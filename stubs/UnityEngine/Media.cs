@@ -120,12 +120,11 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public TouchPhase phase;
     }
 
-    public enum KeyCode { None, Space, A, D, R, S, Escape }
+    public enum KeyCode { Space, A, D, R, S }
 
     public static class Input
     {
@@ -142,11 +141,9 @@ namespace UnityEngine
         public float speed = 1f;
         internal readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         public void SetTrigger(string name) => parameters[name] = true;
-        public void ResetTrigger(string name) => parameters.Remove(name);
         public void SetBool(string name, bool value) => parameters[name] = value;
         public void SetInteger(string name, int value) => parameters[name] = value;
         public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && v is bool b && b;
-        public int GetInteger(string name) => parameters.TryGetValue(name, out var v) && v is int i ? i : 0;
     }
 
     public class Animation : Behaviour

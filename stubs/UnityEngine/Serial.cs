@@ -217,7 +217,7 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
         internal static void Clear() => loaded.Clear();
-        internal static string Root => Stage.ResourcesPath ?? Path.Combine(AppContext.BaseDirectory, "Resources");
+        internal static string Root => Path.Combine(AppContext.BaseDirectory, "Resources");
 
         // The same instance each time for a path. GameObject: a .prefab (JSON); ScriptableObject: an
         // .asset (JSON); Sprite, Material, AudioClip: a blank .png, .mat or .wav placeholder.

@@ -18,7 +18,6 @@ namespace UnityEngine
     public static class Stage
     {
         public static Assembly Game { get; private set; }
-        public static string ResourcesPath;
         public static TextWriter Output = Console.Out;
         public static event Action<string> SceneLoaded;
         public static string SceneName { get; private set; } = "";
@@ -315,7 +314,7 @@ namespace UnityEngine
 
         static GameObject Clone(GameObject src, Dictionary<Object, Object> map, List<(Component, Component)> pairs)
         {
-            var go = new GameObject(src.name) { layer = src.layer, tag = src.tag };
+            var go = new GameObject(src.name) { layer = src.layer };
             go.activeSelf_ = src.activeSelf_;
             if (src.transform is RectTransform r) ((RectTransform)go.AddComponent(typeof(RectTransform))).sizeDelta = r.sizeDelta;
             go.transform.localPosition = src.transform.localPosition; go.transform.localRotation = src.transform.localRotation; go.transform.localScale = src.transform.localScale;
@@ -367,9 +366,7 @@ namespace UnityEngine
             if (j.TryGetProperty("components", out var cs))
                 foreach (var c in cs.EnumerateObject())
                 {
-                    System.Type t = FindType(c.Name.Split('#')[0]);
-                    var comp = t == typeof(RectTransform) || t == typeof(Transform) ? go.AddComponent(t) : go.AddComponent(t);
-                    pending.Add((comp, c.Value));
+                    pending.Add((go.AddComponent(FindType(c.Name)), c.Value));
                 }
             if (j.TryGetProperty("children", out var ch))
                 foreach (var c in ch.EnumerateArray()) Build(c, pending).transform.SetParent(go.transform, false);

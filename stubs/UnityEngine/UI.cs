@@ -50,9 +50,6 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         public List<PersistentCall> persistent = new List<PersistentCall>();
-        public void AddPersistentListener(Object target, string method) => persistent.Add(new PersistentCall { target = target, method = method });
-        public void AddPersistentListener(Object target, string method, object argument) => persistent.Add(new PersistentCall { target = target, method = method, argument = argument, hasArgument = true });
-        public int GetPersistentEventCount() => persistent.Count;
         protected void InvokePersistent(params object[] args) { foreach (var c in persistent.ToList()) c.Invoke(args); }
     }
 
@@ -62,7 +59,6 @@ namespace UnityEngine.Events
         UnityAction calls;
         public void AddListener(UnityAction call) => calls += call;
         public void RemoveListener(UnityAction call) => calls -= call;
-        public void RemoveAllListeners() => calls = null;
         public void Invoke() { InvokePersistent(); calls?.Invoke(); }
     }
 
@@ -72,7 +68,6 @@ namespace UnityEngine.Events
         UnityAction<T0> calls;
         public void AddListener(UnityAction<T0> call) => calls += call;
         public void RemoveListener(UnityAction<T0> call) => calls -= call;
-        public void RemoveAllListeners() => calls = null;
         public void Invoke(T0 arg) { InvokePersistent(arg); calls?.Invoke(arg); }
     }
 }
