@@ -69,7 +69,11 @@ namespace Game.Tests
             play.Do("tap pause_btn");
             Assert.Null(Object.FindAnyObjectByType<Pause_Panel>());
             Player_manager.Instance.Is_dead = false;
-            play.Do("tap pause_btn", "tap menu_btn");
+            play.Do("tap pause_btn", "tap creat_btn", "wait 0.1");
+            Assert.Equal("CreatScene", Stage.SceneName);
+            play.Do("tap pause_btn");
+            Assert.Null(GameObject.Find("resume_btn"));
+            play.Do("tap menu_btn");
             Assert.Equal("Main_Menu", Stage.SceneName);
             Assert.Equal(1, Time.timeScale);
         }
