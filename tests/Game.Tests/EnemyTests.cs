@@ -58,8 +58,9 @@ namespace Game.Tests
             Assert.Equal((part, kind), hits.First());
         }
 
+        // Boom_anim, Boom_End and Spwn_Arrow are animation events: called here as the Animator would.
         [Fact]
-        public void A_creeper_lights_its_fuse_near_the_player_and_its_blast_hurts_the_player()
+        public void A_creeper_lights_its_fuse_near_the_player_its_blast_hurts_and_a_skeleton_drops_arrows()
         {
             using var play = Play.Run();
             play.Do("wait 1.2");
@@ -72,6 +73,17 @@ namespace Game.Tests
             creeper.Boom_anim();
             Assert.Equal(2, Player_manager.Instance.health.Cur_health);
             Assert.True(Achievement_manager.Instance.acm_data_dict[Achievement_Name.向我开炮].need_Count < 5);
+            creeper.Boom_End();
+            play.Do("wait 0.1");
+            Assert.False(creeper.gameObject.activeSelf);
+
+            var skeleton = Enemy<enemy_skeleton>("Skeleton", new Vector3(3, 0, 30));
+            var ground = GameObject.Find("Prefab/Ground_block/Init_block").transform;
+            skeleton.transform.parent = ground;
+            for (int i = 0; i < 20; i++) skeleton.Spwn_Arrow();
+            var drops = Object.FindObjectsOfType<Item_Arrow>();
+            Assert.InRange(drops.Length, 1, 19);
+            Assert.All(drops, d => Assert.Same(ground, d.transform.parent));
         }
 
         [Fact]
