@@ -104,7 +104,7 @@ namespace UnityEngine
             }
             if (typeof(Object).IsAssignableFrom(t))
             {
-                if (j.ValueKind == JsonValueKind.Object) return j.TryGetProperty("instanceID", out var id) && Object.ById.TryGetValue(id.GetInt32(), out var o) && !o.destroyed ? o : null;
+                if (j.ValueKind == JsonValueKind.Object) return j.TryGetProperty("instanceID", out var id) && Object.ById.TryGetValue(id.GetInt32(), out var o) && !o.destroyed && t.IsInstanceOfType(o) ? o : null;
                 string path = j.GetString();
                 return path == "" ? null : resolve(path, t);
             }
