@@ -135,33 +135,20 @@ namespace UnityEngine
 
         static T Widget<T>(string name) where T : Behaviour => Live().Where(g => g.name == name).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null && c.isActiveAndEnabled);
 
-        // Presses and releases the active button on the object named 'name', then runs a frame.
-        public static bool Press(string name)
+        // Uses the active widget on the object named 'name', then runs a frame; false when there is none.
+        static bool Use<T>(string name, Action<T> use) where T : Behaviour
         {
-            var b = Widget<Button>(name);
-            if (b == null || !b.interactable) return false;
-            Dispatch(b.onDown.Invoke); Dispatch(b.onUp.Invoke); Dispatch(b.onClick.Invoke);
+            var w = Widget<T>(name);
+            if (w == null || w is Button b && !b.interactable) return false;
+            use(w);
             Step();
             return true;
         }
 
-        public static bool Write(string name, string text)
-        {
-            var f = Widget<TMP_InputField>(name);
-            if (f == null) return false;
-            Dispatch(() => f.Type(text));
-            Step();
-            return true;
-        }
-
-        public static bool Slide(string name, float value)
-        {
-            var s = Widget<Slider>(name);
-            if (s == null) return false;
-            Dispatch(() => s.value = value);
-            Step();
-            return true;
-        }
+        // Presses and releases a button.
+        public static bool Press(string name) => Use<Button>(name, b => { Dispatch(b.onDown.Invoke); Dispatch(b.onUp.Invoke); Dispatch(b.onClick.Invoke); });
+        public static bool Write(string name, string text) => Use<TMP_InputField>(name, f => Dispatch(() => f.Type(text)));
+        public static bool Slide(string name, float value) => Use<Slider>(name, s => Dispatch(() => s.value = value));
 
         // An exception in a UI event is logged, as Unity's event system does.
         static void Dispatch(Action a)
@@ -243,13 +230,21 @@ namespace UnityEngine
 
         static void Deactivate(GameObject go)
         {
-            foreach (var c in go.comps.ToList())
-                if (c is MonoBehaviour mb)
-                {
-                    foreach (var r in mb.routines) r.done = true;
-                    if (mb.on) { mb.on = false; Call(mb, "OnDisable"); }
-                }
+            foreach (var c in go.comps.ToList()) if (c is MonoBehaviour mb) Disable(mb);
             foreach (var ch in go.transform.children.ToList()) Deactivate(ch.gameObject);
+        }
+
+        // Its coroutines stop and, if it was on, OnDisable.
+        static void Disable(MonoBehaviour mb)
+        {
+            foreach (var r in mb.routines) r.done = true;
+            if (mb.on) { mb.on = false; Call(mb, "OnDisable"); }
+        }
+
+        static void Forget(Component c)
+        {
+            if (c is MonoBehaviour mb) { if (mb.awoken) Call(mb, "OnDestroy"); behaviours.Remove(mb); }
+            c.destroyed = true;
         }
 
         internal static void QueueDestroy(Object o) { if (!doomed.Contains(o)) doomed.Add(o); }
@@ -265,14 +260,8 @@ namespace UnityEngine
             }
             else if (o is Component c)
             {
-                if (c is MonoBehaviour mb)
-                {
-                    foreach (var r in mb.routines) r.done = true;
-                    if (mb.on) { mb.on = false; Call(mb, "OnDisable"); }
-                    if (mb.awoken) Call(mb, "OnDestroy");
-                    behaviours.Remove(mb);
-                }
-                c.destroyed = true;
+                if (c is MonoBehaviour mb) Disable(mb);
+                Forget(c);
                 c.gameObject.comps.Remove(c);
             }
             else o.destroyed = true;
@@ -280,11 +269,7 @@ namespace UnityEngine
 
         static void Drop(GameObject go)
         {
-            foreach (var c in go.comps.ToList())
-            {
-                if (c is MonoBehaviour mb) { if (mb.awoken) Call(mb, "OnDestroy"); behaviours.Remove(mb); }
-                c.destroyed = true;
-            }
+            foreach (var c in go.comps.ToList()) Forget(c);
             go.destroyed = true;
             objects.Remove(go);
             foreach (var ch in go.transform.children.ToList()) Drop(ch.gameObject);
