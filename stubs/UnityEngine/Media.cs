@@ -136,14 +136,55 @@ namespace UnityEngine
         public static bool GetKeyUp(KeyCode key) => up.Contains(key);
     }
 
+    // Keeps its parameters and plays the clips its prefab gives it: the clip with no parameter on
+    // enable, a clip when its bool is set true or its trigger is set. A clip's time runs by
+    // deltaTime x speed and each of its events is sent once, as its time is passed, to the object's
+    // scripts by method name; a bool set false leaves its clip. No blending, no state machine.
     public class Animator : Behaviour
     {
+        [Serializable] public class ClipEvent { public float time; public string method; }
+        [Serializable] public class Clip { public string parameter; public float length; public List<ClipEvent> events; }
+
         public float speed = 1f;
+        public List<Clip> clips;
         internal readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-        public void SetTrigger(string name) => parameters[name] = true;
-        public void SetBool(string name, bool value) => parameters[name] = value;
+        Clip playing;
+        float time;
+        int next;
+
+        public void SetTrigger(string name) { parameters[name] = true; Enter(name); }
+        public void SetBool(string name, bool value)
+        {
+            bool was = GetBool(name);
+            parameters[name] = value;
+            if (value && !was) Enter(name);
+            else if (!value && playing?.parameter == name) playing = null;
+        }
         public void SetInteger(string name, int value) => parameters[name] = value;
         public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && v is bool b && b;
+
+        // On enable, as Unity's Animator: parameters back to their defaults, the default clip from its start.
+        internal void Rebind() { parameters.Clear(); playing = null; Enter(""); }
+
+        void Enter(string parameter)
+        {
+            var clip = clips.Find(c => c.parameter == parameter);
+            if (clip == null) return;
+            playing = clip; time = 0; next = 0;
+        }
+
+        internal void Tick()
+        {
+            var clip = playing;
+            if (!enabled || clip == null) return;
+            time += Time.deltaTime * speed;
+            while (playing == clip && isActiveAndEnabled && next < clip.events.Count && clip.events[next].time <= time)
+            {
+                string method = clip.events[next++].method;
+                foreach (var mb in gameObject.comps.OfType<MonoBehaviour>().ToList()) Stage.Call(mb, method);
+            }
+            if (playing == clip && time >= clip.length) playing = null;
+        }
     }
 
     public class Animation : Behaviour

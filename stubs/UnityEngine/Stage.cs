@@ -1,8 +1,8 @@
 // Stand-in for the Unity engine: the one stand-in-only class. The host and the tests use it to
 // register scene builders, step frames, feed touches, keys and button presses, and reset everything.
 // It runs the lifecycle as Unity does: Awake and OnEnable on activation, Start before the first
-// Update, FixedUpdate per 0.02 s of scaled time, coroutines after Update, destruction and scene loads
-// at the end of the frame.
+// Update, FixedUpdate per 0.02 s of scaled time, coroutines and then animator clips after Update,
+// destruction and scene loads at the end of the frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -91,6 +91,7 @@ namespace UnityEngine
                 }
                 foreach (var mb in behaviours.ToList()) if (mb.on && mb.started) Call(mb, "Update");
                 RunRoutines();
+                foreach (var a in Object.FindObjectsOfType<Animator>()) a.Tick();
                 EndFrame();
                 Input.touches.Clear(); Input.down.Clear(); Input.up.Clear();
             }
@@ -221,6 +222,7 @@ namespace UnityEngine
             if (batch > 0 || !go.activeInHierarchy) return;
             foreach (var c in go.comps.ToList())
             {
+                if (c is Animator an && only == null) an.Rebind();
                 if (!(c is MonoBehaviour mb) || mb.destroyed || (only != null && mb != only)) continue;
                 if (!mb.awoken) { mb.awoken = true; Call(mb, "Awake"); if (!go.activeInHierarchy) return; }
                 if (mb.enabled && !mb.on && !mb.destroyed) { mb.on = true; Call(mb, "OnEnable"); if (!go.activeInHierarchy) return; }

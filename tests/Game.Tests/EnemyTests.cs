@@ -58,9 +58,9 @@ namespace Game.Tests
             Assert.Equal((part, kind), hits.First());
         }
 
-        // Boom_anim, Boom_End and Spwn_Arrow are animation events: called here as the Animator would.
+        // The blast, the creeper's end and the arrow drop are events of the clips their Animators play.
         [Fact]
-        public void A_creeper_lights_its_fuse_near_the_player_its_blast_hurts_and_a_skeleton_drops_arrows()
+        public void A_creeper_lit_near_the_player_blasts_and_is_gone_and_killed_skeletons_drop_arrows()
         {
             using var play = Play.Run();
             play.Do("wait 1.2");
@@ -69,21 +69,20 @@ namespace Game.Tests
             Assert.False(creeper.Isboom);
             creeper.transform.position = new Vector3(0, 0, 1.5f);
             play.Do("wait 0.1");
-            Assert.True(creeper.Isboom && creeper.GetComponent<Animator>().GetBool("isBoom"));
-            creeper.Boom_anim();
+            Assert.True(creeper.Isboom && creeper.gameObject.activeSelf);
+            Assert.Equal(3, Player_manager.Instance.health.Cur_health);
+            play.Do("wait 1");
             Assert.Equal(2, Player_manager.Instance.health.Cur_health);
             Assert.True(Achievement_manager.Instance.acm_data_dict[Achievement_Name.向我开炮].need_Count < 5);
-            creeper.Boom_End();
-            play.Do("wait 0.1");
             Assert.False(creeper.gameObject.activeSelf);
 
-            var skeleton = Enemy<enemy_skeleton>("Skeleton", new Vector3(3, 0, 30));
             var ground = GameObject.Find("Prefab/Ground_block/Init_block").transform;
-            skeleton.transform.parent = ground;
-            for (int i = 0; i < 20; i++) skeleton.Spwn_Arrow();
-            var drops = Object.FindObjectsOfType<Item_Arrow>();
-            Assert.InRange(drops.Length, 1, 19);
-            Assert.All(drops, d => Assert.Same(ground, d.transform.parent));
+            var skeletons = Enumerable.Range(0, 20).Select(i => Enemy<enemy_skeleton>("Skeleton", new Vector3(0, 0, 2))).ToList();
+            foreach (var s in skeletons) { s.transform.parent = ground; s.Attack_CD = 100; }
+            int arrows = Arrow_manager.Instance.Arrow_Count;
+            play.Do("swipe up", "wait 0.5");
+            Assert.All(skeletons, s => Assert.True(s.isdead));
+            Assert.InRange(Arrow_manager.Instance.Arrow_Count - arrows, 3, 57);
         }
 
         [Fact]

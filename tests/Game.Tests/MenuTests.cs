@@ -71,6 +71,8 @@ namespace Game.Tests
             Assert.Equal("僵尸克星", Object.FindAnyObjectByType<Achievement_Show_ui>().tmp.text);
             Assert.Equal(GameObject.Find("Canvas").transform, Object.FindAnyObjectByType<Achievement_Show_ui>().transform.parent);
             Assert.Contains("\"Cup_List\": [\n    0,\n    1,", File.ReadAllText(Path.Combine(play.Folder, "save", "Achievement")).Replace("\r", ""));
+            play.Do("wait 2.1");
+            Assert.Null(Object.FindAnyObjectByType<Achievement_Show_ui>());
 
             play.Do("tap setting_btn", "wait 0.1");
             Assert.Equal("1", GameObject.Find("iron_cup").GetComponent<UnityEngine.UI.Text>().text);
