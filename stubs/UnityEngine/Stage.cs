@@ -30,6 +30,7 @@ namespace UnityEngine
         static readonly List<Coroutine> routines = new List<Coroutine>();
         static readonly List<Object> doomed = new List<Object>();
         static string pendingScene;
+        static Action pendingUse;
         static AsyncOperation pendingOp;
         static int batch;
         static bool loadingAsset;
@@ -55,7 +56,7 @@ namespace UnityEngine
             Object.ById.Clear(); Resources.Clear();
             Input.touches.Clear(); Input.down.Clear(); Input.up.Clear();
             Time.time = 0; Time.deltaTime = 0; Time.frameCount = 0; Time.timeScale = 1; fixedTime = 0;
-            RenderSettings.skybox = null; SceneName = ""; pendingScene = null; pendingOp = null; Quitting = false; batch = 0;
+            RenderSettings.skybox = null; SceneName = ""; pendingScene = null; pendingUse = null; pendingOp = null; Quitting = false; batch = 0;
             SceneLoaded = null;
             if (Game == null) return;
             var seen = new HashSet<Type>();
@@ -89,6 +90,8 @@ namespace UnityEngine
                     foreach (var mb in behaviours.ToList()) if (mb.on && mb.started) Call(mb, "FixedUpdate");
                     Time.deltaTime = dt;
                 }
+                // A UI event comes in the frame's Update, as the event system's, after the Starts.
+                if (pendingUse != null) { var use = pendingUse; pendingUse = null; use(); }
                 foreach (var mb in behaviours.ToList()) if (mb.on && mb.started) Call(mb, "Update");
                 RunRoutines();
                 foreach (var a in Object.FindObjectsOfType<Animator>()) a.Tick();
@@ -136,12 +139,12 @@ namespace UnityEngine
 
         static T Widget<T>(string name) where T : Behaviour => Live().Where(g => g.name == name).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null && c.isActiveAndEnabled);
 
-        // Uses the active widget on the object named 'name', then runs a frame; false when there is none.
+        // Uses the active widget on the object named 'name' in a frame; false when there is none.
         static bool Use<T>(string name, Action<T> use) where T : Behaviour
         {
             var w = Widget<T>(name);
             if (w == null || w is Button b && !b.interactable) return false;
-            use(w);
+            pendingUse = () => use(w);
             Step();
             return true;
         }
