@@ -37,11 +37,12 @@ namespace Host
             audio.BGM_Auido = gm.AddComponent<AudioSource>();
             audio.UI_Audio = gm.AddComponent<AudioSource>();
             audio.Audio_Contain = Sounds.Select(n => new Audio_Contain { Audio_Name = n, audio_list = new List<AudioClip> { Resources.Load<AudioClip>("Audio/" + n) } }).ToList();
-            gm.AddComponent<Achievement_manager>();
             var arrows = gm.AddComponent<Arrow_manager>();
             arrows.Shoot_Point = new Vector3(0, 1.2f, 0.6f);
             arrows.shoot_Direct = Vector3.forward;
             gm.AddComponent<GameManager>();
+            // After GameManager, so its Start (the 13:14 check) runs once the save and achievements are loaded.
+            gm.AddComponent<Achievement_manager>();
 
             var canvas = UI("Canvas");
             var load = UI("Load_Panel", canvas).AddComponent<Load_Panel>();

@@ -21,7 +21,9 @@ namespace UnityEngine
         static bool IsList(Type t) => t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>);
         static Type Element(Type t) => t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0];
         static bool IsPlain(Type t) => t.IsPrimitive || t.IsEnum || t == typeof(string) || t == typeof(Vector2) || t == typeof(Vector3) || t == typeof(Quaternion) || t == typeof(Color);
-        static bool IsClass(Type t) => t.IsClass && !t.IsAbstract && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(t) && t != typeof(string) && !IsList(t);
+        // Unity does not serialize dictionaries, though .NET marks Dictionary<,> [Serializable].
+        static bool IsClass(Type t) => t.IsClass && !t.IsAbstract && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(t) && t != typeof(string) && !IsList(t)
+            && !(t.IsGenericType && t.GetGenericTypeDefinition() == typeof(Dictionary<,>));
 
         public static bool Serializable(Type t)
         {

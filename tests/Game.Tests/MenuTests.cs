@@ -1,3 +1,4 @@
+using System.Buffers.Binary;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -86,6 +87,38 @@ namespace Game.Tests
             Assert.Null(Object.FindAnyObjectByType<Achievement_Describe>());
             play.Do("tap back_btn");
             Assert.True(GameObject.Find("set_panel") != null && GameObject.Find("acm_panel") == null);
+        }
+
+        // The local clock is set by a TZif zone file whose one offset, in whole minutes, turns the present UTC
+        // minute into 13:14.
+        [Fact]
+        public void A_start_at_13_14_local_time_earns_its_achievement()
+        {
+            string zone = Path.GetTempFileName();
+            if (System.DateTime.UtcNow.Second >= 58) System.Threading.Thread.Sleep(2500);
+            var now = System.DateTime.UtcNow.TimeOfDay;
+            var tzif = new byte[44 + 8];
+            "TZif"u8.CopyTo(tzif);
+            BinaryPrimitives.WriteInt32BigEndian(System.MemoryExtensions.AsSpan(tzif, 36), 1);
+            BinaryPrimitives.WriteInt32BigEndian(System.MemoryExtensions.AsSpan(tzif, 40), 2);
+            BinaryPrimitives.WriteInt32BigEndian(System.MemoryExtensions.AsSpan(tzif, 44), ((13 - now.Hours) * 60 + 14 - now.Minutes) * 60);
+            tzif[50] = (byte)'T';
+            File.WriteAllBytes(zone, tzif);
+            System.Environment.SetEnvironmentVariable("TZ", zone);
+            System.TimeZoneInfo.ClearCachedData();
+            try
+            {
+                Assert.Equal((13, 14), (System.DateTime.Now.Hour, System.DateTime.Now.Minute));
+                using var play = new Play();
+                Assert.True(Acm(Achievement_Name._1314准时启).Is_get);
+                Assert.Equal("13:14准时启", Object.FindAnyObjectByType<Achievement_Show_ui>().tmp.text);
+            }
+            finally
+            {
+                System.Environment.SetEnvironmentVariable("TZ", null);
+                System.TimeZoneInfo.ClearCachedData();
+                File.Delete(zone);
+            }
         }
 
         [Fact]
