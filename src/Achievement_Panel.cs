@@ -37,7 +37,7 @@ public class Achievement_Panel : MonoBehaviour
         Update_Cup_count();
         Spwn_All_acm();
         Achievement_contain.SetActive(false);
-        Achievement_Slot[] slots = Achievement_contain.GetComponentsInChildren<Achievement_Slot>();
+        Achievement_Slot[] slots = Achievement_contain.GetComponentsInChildren<Achievement_Slot>(true);
         foreach (var item in slots)
         {
             SigleManger<PoolManager>.instatnce.PushObj(item.name, item.gameObject);

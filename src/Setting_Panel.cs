@@ -95,6 +95,7 @@ public class Setting_Panel : SigleManger_Mono<Setting_Panel>
     public void Open_Achievememt_Panel()
     {
         Set_Title_txt("成 就 页 面");
+        GetComponent<Achievement_Panel>().Spwn_All_acm();
         acm_panel.SetActive(true);
         set_panel.SetActive(false);
     }

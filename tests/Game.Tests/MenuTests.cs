@@ -87,6 +87,8 @@ namespace Game.Tests
             Assert.Null(Object.FindAnyObjectByType<Achievement_Describe>());
             play.Do("tap back_btn");
             Assert.True(GameObject.Find("set_panel") != null && GameObject.Find("acm_panel") == null);
+            play.Do("tap acm_btn");
+            Assert.Equal(36, Object.FindObjectsOfType<Achievement_Slot>().Length);
         }
 
         // The local clock is set by a TZif zone file whose one offset, in whole minutes, turns the present UTC
