@@ -36,10 +36,24 @@ namespace Game.Tests
             }
             for (int i = 0; i < 60 && SaveManager.Instance.game_data.Is_NewGame; i++) play.Do("wait 0.1");
             Assert.False(SaveManager.Instance.game_data.Is_NewGame);
+            Assert.Equal(3, Player_manager.Instance.health.Cur_health);
+            Assert.False(Achievement_manager.Instance.acm_data_dict[Achievement_Name.开小差是吧].Is_get);
 
             play.Do("tap pause_btn", "tap again_btn", "wait 0.1");
             Assert.NotNull(GameObject.Find("Prefab/Ground_block/Init_block"));
             Assert.Null(GameObject.Find("Prefab/Ground_block/guide_block"));
+        }
+
+        // Jumping early, the Up tip comes in the air: its swipe makes no second jump and the player lands on the obstacle.
+        [Fact]
+        public void A_player_who_jumps_before_the_tip_is_hurt_by_the_guide_obstacle_and_earns_its_achievement()
+        {
+            using var play = Play.Run(newGame: true);
+            play.Do("wait 1.05", "swipe up");
+            WaitForTip(play);
+            play.Do("swipe up", "wait 1");
+            Assert.Equal(2, Player_manager.Instance.health.Cur_health);
+            Assert.True(Achievement_manager.Instance.acm_data_dict[Achievement_Name.开小差是吧].Is_get);
         }
 
         [Fact]
@@ -69,11 +83,14 @@ namespace Game.Tests
             play.Do("tap pause_btn");
             Assert.Null(Object.FindAnyObjectByType<Pause_Panel>());
             Player_manager.Instance.Is_dead = false;
+            SaveManager.Instance.Save_Unequip_Aromr_data.Add(new Weapon_ston(10, 1));
             play.Do("tap pause_btn", "tap creat_btn", "wait 0.1");
             Assert.Equal("CreatScene", Stage.SceneName);
-            play.Do("tap pause_btn");
+            play.Do("tap equip_view_btn", "tap Weapon_Slot(Clone)", "tap pause_btn");
             Assert.Null(GameObject.Find("resume_btn"));
-            play.Do("tap menu_btn");
+            play.Do("tap again_btn", "wait 0.1");
+            Assert.True(Player_manager.Instance.health.Armor_Dict.ContainsKey(Equip_type.Head));
+            play.Do("tap pause_btn", "tap creat_btn", "wait 0.1", "tap pause_btn", "tap menu_btn");
             Assert.Equal("Main_Menu", Stage.SceneName);
             Assert.Equal(1, Time.timeScale);
         }
