@@ -87,7 +87,7 @@ namespace Host
             var canvas = UI("Canvas");
             var score = canvas.AddComponent<Score_Manager>();
             score.tmp = Tmp("score_txt", canvas);
-            score.jump_count = Tmp("jump_txt", canvas);
+            score.jump_count = Tmp("jump_txt", canvas, "0");
             var hp = UI("Health_Bar", canvas);
             var bar = hp.AddComponent<Health_Bar>();
             bar.Health_Bar_Back = UI("back", hp);

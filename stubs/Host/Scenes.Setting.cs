@@ -12,7 +12,7 @@ namespace Host
             var panel = UI("Setting_Panel", canvas);
             var settings = panel.AddComponent<Setting_Panel>();
             var achievements = panel.AddComponent<Achievement_Panel>();
-            settings.title_tmp = Label("title", panel);
+            settings.title_tmp = Label("title", panel, "选 项 设 置");
             settings.set_panel = UI("set_panel", panel);
             settings.SFX_tmp = Label("SFX_txt", settings.set_panel);
             settings.sfx_slider = UI("sfx_slider", settings.set_panel).AddComponent<Slider>();

@@ -87,6 +87,7 @@ namespace Host
             model.AddComponent<Animator>();
             var idle = model.AddComponent<player_idel>();
             idle.skin_render = Obj("skin", model).AddComponent<SkinnedMeshRenderer>();
+            idle.skin_render.material = Resources.Load<Material>("Skin/steve");
             idle.head_aromr = Pieces(model, "Head");
             idle.body_aromr = Pieces(model, "Body");
             idle.trousers_aromr = Pieces(model, "Leg");

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: the one stand-in-only class. The host and the tests use it to
-// register scene builders, step frames, feed touches, keys and button presses, and reset everything.
+// register scene builders, step frames, feed touches and button presses, and reset everything.
 // It runs the lifecycle as Unity does: Awake and OnEnable on activation, Start before the first
 // Update, FixedUpdate per 0.02 s of scaled time, coroutines and then animator clips after Update,
 // destruction and scene loads at the end of the frame.
@@ -134,8 +134,6 @@ namespace UnityEngine
             Frame(new Touch { position = p, phase = TouchPhase.Began });
             Frame(new Touch { position = p, phase = TouchPhase.Ended });
         }
-
-        public static void Key(KeyCode key) { Input.down.Add(key); Input.up.Add(key); Step(); }
 
         static T Widget<T>(string name) where T : Behaviour => Live().Where(g => g.name == name).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null && c.isActiveAndEnabled);
 
