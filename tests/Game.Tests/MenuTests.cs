@@ -89,6 +89,12 @@ namespace Game.Tests
             Assert.True(GameObject.Find("set_panel") != null && GameObject.Find("acm_panel") == null);
             play.Do("tap acm_btn");
             Assert.Equal(36, Object.FindObjectsOfType<Achievement_Slot>().Length);
+
+            // The pooled toast plays its clip again when it is reused.
+            Achievement_manager.Instance.Get_Achievement(Achievement_Name.钻石恒久远);
+            Assert.Equal("钻石恒久远", Object.FindAnyObjectByType<Achievement_Show_ui>().tmp.text);
+            play.Do("wait 2.1");
+            Assert.Null(Object.FindAnyObjectByType<Achievement_Show_ui>());
         }
 
         // The local clock is set by a TZif zone file whose one offset, in whole minutes, turns the present UTC
