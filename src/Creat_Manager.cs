@@ -190,9 +190,9 @@ public class Creat_Manager : SigleManger_Mono<Creat_Manager>
     public void Clear_Bag()
     {
         Bag_Slot_list.Clear();
-        // The list is refilled from the live children, so it reflects whatever Update_Bag spawned
-        // last.
-        Bag_table_Contain.transform.GetComponentsInChildren<Item_Slot>(Bag_Slot_list);
+        // The list is refilled from the children, hidden bag included, so it reflects whatever
+        // Update_Bag spawned last.
+        Bag_table_Contain.transform.GetComponentsInChildren<Item_Slot>(true, Bag_Slot_list);
         foreach (Item_Slot item in Bag_Slot_list)
         {
             SigleManger<PoolManager>.instatnce.PushObj("UI/Creat_Table/Creat_Item", item.gameObject);
@@ -204,6 +204,12 @@ public class Creat_Manager : SigleManger_Mono<Creat_Manager>
     /// <param name="Return_Item">是否返回物品</param>
     public void Clear_Table(bool Return_Item)
     {
+        // Parts going back to the bag take the staged piece or arrows with them.
+        if (Return_Item)
+        {
+            Prepear_Aromr = null;
+            Prepear_Data = null;
+        }
         foreach (Item_Slot item in Creat_table_Slot)
         {
             if (item.item_Data != null)

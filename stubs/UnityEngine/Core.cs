@@ -104,7 +104,8 @@ namespace UnityEngine
             transform.Collect(list, includeInactive, true);
             return list.ToArray();
         }
-        public void GetComponentsInChildren<T>(List<T> result) { result.Clear(); transform.Collect(result, false, true); }
+        public void GetComponentsInChildren<T>(List<T> result) => GetComponentsInChildren(false, result);
+        public void GetComponentsInChildren<T>(bool includeInactive, List<T> result) { result.Clear(); transform.Collect(result, includeInactive, true); }
 
         public static GameObject Find(string name) => Stage.Live().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
     }
@@ -119,6 +120,7 @@ namespace UnityEngine
         public bool TryGetComponent<T>(out T c) => gameObject.TryGetComponent(out c);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
         public void GetComponentsInChildren<T>(List<T> result) => gameObject.GetComponentsInChildren(result);
+        public void GetComponentsInChildren<T>(bool includeInactive, List<T> result) => gameObject.GetComponentsInChildren(includeInactive, result);
     }
 
     public class Behaviour : Component

@@ -71,6 +71,25 @@ namespace Game.Tests
             Assert.All(Creat_Manager.Instance.Creat_table_Slot, s => Assert.Null(s.item_Data));
         }
 
+        // Parts that go back to the bag, for another recipe or on a save, take their staged piece with them.
+        [Fact]
+        public void Parts_sent_back_to_the_bag_leave_nothing_to_craft()
+        {
+            using var play = new Play();
+            SaveManager.Instance.Save_item_Data.Add(Item(Material_type.Wood), 100);
+            SaveManager.Instance.Save_item_Data.Add(Item(Material_type.Iron), 10);
+            SaveManager.Instance.Save_Unequip_Aromr_data.Add(new Weapon_ston(14, 1));
+            play.Do("tap load_btn", "tap creat_btn", "wait 0.1");
+
+            play.Do("tap open_Head", "tap WoodHead", "tap return_btn", "tap open_Arrow", "tap Arrow_recipe", "tap creat_btn");
+            Assert.Equal(4, Arrow_manager.Instance.Arrow_Count);
+            Assert.Equal(new[] { 14 }, Creat_Manager.Instance.Cur_Aromr_dict.Keys.Select(k => k.Aromr_Id));
+
+            play.Do("tap return_btn", "tap open_Head", "tap WoodHead", "tap equip_view_btn", "tap Weapon_Slot(Clone)", "tap creat_view_btn", "tap creat_btn");
+            Assert.Empty(Creat_Manager.Instance.Cur_Aromr_dict);
+            Assert.Equal(92, Bag(Material_type.Wood));
+        }
+
         [Fact]
         public void Equipping_fills_the_slot_shows_the_model_a_full_set_earns_its_achievement_and_the_run_wears_it()
         {
