@@ -21,9 +21,7 @@ public class PoolManager : SigleManger<PoolManager>
     {
         if(PoolDic.ContainsKey(pool_name) && PoolDic[pool_name].PoolList.Count>0 )
         {
-            // Pooled objects in this overload are named "pool@obj" and looked up by that full
-            // name, but a new object created when the pool is missing gets only ObjPath as its
-            // name.
+            // Objects in this overload are named "pool@obj" and looked up by that full name.
             GameObject temp =  PoolDic[pool_name].GetObj($"{pool_name}@{obj_name}");
             if(temp == null)
             {
@@ -37,7 +35,7 @@ public class PoolManager : SigleManger<PoolManager>
         }
         Debug.Log("3");
         GameObject tempObj = MonoBehaviour.Instantiate(Resources.Load<GameObject>(ObjPath));
-        tempObj.name = ObjPath;
+        tempObj.name = $"{pool_name}@{obj_name}";
         return tempObj;
     }
     public GameObject spwnObj(string ObjPath)
@@ -92,8 +90,8 @@ public class PoolManager : SigleManger<PoolManager>
         }
         if(poolObject == null)
         {
-            // Created lazily under GameManager so it persists across scenes; ClearPool only
-            // forgets the lists, and the pooled objects remain under this root.
+            // Created lazily under GameManager so it persists across scenes; ClearPool destroys
+            // it with the pooled objects.
             poolObject = new GameObject("Pool");
             poolObject.transform.parent = GameManager.Instance.transform;
         }
@@ -126,6 +124,8 @@ public class PoolManager : SigleManger<PoolManager>
     /// </summary>
     public void ClearPool()
     {
+        MonoBehaviour.Destroy(poolObject);
+        poolObject = null;
         PoolDic.Clear();
     }
 }

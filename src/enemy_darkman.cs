@@ -92,6 +92,7 @@ public class enemy_darkman : obstacle_enemy
             light_point.GetComponent<ParticleSystem>().Stop();
             SigleManger<PoolManager>.instatnce.PushObj("VXF/end_point", light_point);
         }    
+        light_point = null;
     }
     //获得可闪现点
     public void Get_Can_Dash_List()
@@ -112,13 +113,12 @@ public class enemy_darkman : obstacle_enemy
                     float dash_distance = SigleManger_Mono<Ground_Manager>.Instance.Obstacle_Gap_distance * 0.3f;
                     foreach (var list_item in spwn.obstacle_point_list)
                     {
-                        // Both linecasts start from this enemy's position, not from list_item, so
-                        // the result is the same for every entry.
-                        if(Physics.Linecast(transform.position + Vector3.up * 0.5f + Vector3.forward * dash_distance, transform.position + Vector3.down * 0.7f, LayerMask.GetMask("Ground")))
+                        // Each offset point is added only when ground lies under it.
+                        if(Physics.Linecast(list_item.position + Vector3.up * 0.5f + Vector3.forward * dash_distance, list_item.position + Vector3.down * 0.7f + Vector3.forward * dash_distance, LayerMask.GetMask("Ground")))
                         {
                             dash_point_list.Add(list_item.position + Vector3.forward * dash_distance);
                         }
-                        if (Physics.Linecast(transform.position + Vector3.up * 0.5f + Vector3.back * dash_distance, transform.position + Vector3.down * 0.7f, LayerMask.GetMask("Ground")))
+                        if (Physics.Linecast(list_item.position + Vector3.up * 0.5f + Vector3.back * dash_distance, list_item.position + Vector3.down * 0.7f + Vector3.back * dash_distance, LayerMask.GetMask("Ground")))
                         {
                             dash_point_list.Add(list_item.position + Vector3.back * dash_distance);
                         }

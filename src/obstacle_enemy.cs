@@ -189,7 +189,7 @@ public class obstacle_enemy : MonoBehaviour
         // Pooled once it is 10 units behind the player.
         if(transform.position.z - SigleManger_Mono<Player_manager>.Instance.player.transform.position.z < -10f)
         {
-            SigleManger<PoolManager>.instatnce.PushObj("Prefab/Obstacle/" + this.name, gameObject);
+            SigleManger<PoolManager>.instatnce.PushObj(this.name, gameObject);
         }
     }
     //受击飞
@@ -258,7 +258,7 @@ public class obstacle_enemy : MonoBehaviour
         transform.position = curve_1 + curve_2 + curve_3;
         if (Besier_dead >= 1f)
         {
-            SigleManger<PoolManager>.instatnce.PushObj("Prefab/Obstacle/" + this.name, gameObject);
+            SigleManger<PoolManager>.instatnce.PushObj(this.name, gameObject);
             Down_distance = 0;
         }
     }

@@ -32,6 +32,7 @@ namespace Game.Tests
             Assert.Equal(19, Achievement_manager.Instance.acm_data_dict[Achievement_Name.僵尸克星].need_Count);
             play.Do("wait 1.5");
             Assert.False(zombie.gameObject.activeSelf);
+            Assert.Same(zombie.gameObject, Play.Spawn("Prefab/Obstacle/enemy/Zombie", new Vector3(0, 0, 20)));
         }
 
         // Each kind hurts its own body part, named as its own kind.
@@ -83,6 +84,24 @@ namespace Game.Tests
             play.Do("swipe up", "wait 0.5");
             Assert.All(skeletons, s => Assert.True(s.isdead));
             Assert.InRange(Arrow_manager.Instance.Arrow_Count - arrows, 3, 57);
+        }
+
+        // A dash's marker goes back to the pool when the dash ends; a later death leaves it to whoever took it.
+        [Fact]
+        public void A_dark_man_dashes_by_a_cell_and_its_death_leaves_the_marker_another_took_alone()
+        {
+            using var play = Play.Run();
+            play.Do("wait 1.2");
+            var lanes = Object.FindObjectsOfType<Obstacle_cell_spwn>().OrderBy(c => c.transform.position.z).First().obstacle_point_list;
+            var first = Enemy<enemy_darkman>("DarkMan", lanes[0].position);
+            first.transform.parent = lanes[0];
+            play.Do("wait 2.7");
+            Assert.Empty(Object.FindObjectsOfType<End_Pint_VXF>());
+            Enemy<enemy_darkman>("DarkMan", lanes[1].position).transform.parent = lanes[1];
+            play.Do("wait 0.1");
+            first.OnHurt(9);
+            play.Do("wait 0.1");
+            Assert.Single(Object.FindObjectsOfType<End_Pint_VXF>());
         }
 
         [Fact]
