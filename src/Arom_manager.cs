@@ -151,13 +151,8 @@ public class Arom_Manager : SigleManger_Mono<Arom_Manager>
             default:
                 return;
         }
-        foreach (var item in aromr_list)
-        {
-            item.SetActive(true);
-        }
-        
-        // The old models are turned off after the new ones are turned on. If the two share
-        // objects, those end up hidden.
+        // The old models are turned off before the new ones are turned on, so models the two
+        // share stay shown.
         if (Cur_Aromr.ContainsKey(aromr.Equip_Point))
         {
             UnEquip_Aromr(aromr.Equip_Point);
@@ -166,6 +161,10 @@ public class Arom_Manager : SigleManger_Mono<Arom_Manager>
         else
         {
             Cur_Aromr.Add(aromr.Equip_Point, aromr_list);
+        }
+        foreach (var item in aromr_list)
+        {
+            item.SetActive(true);
         }
     }
     /// <summary>

@@ -120,13 +120,7 @@ public class player_idel : SigleManger_Mono<player_idel>
                 return;
         }
 
-        foreach (var item in tem_list)
-        {
-            item.SetActive(true);
-        }
-
-        // Enable runs before the old set is cleared. If the old and new sets share an object,
-        // UnEquip turns it off again.
+        // The old set is cleared before the new one is enabled, so objects the two share stay on.
         if (Cur_Aromr.ContainsKey(aromr.Equip_Point))
         {
             UnEquip_Aromr(aromr.Equip_Point);
@@ -136,6 +130,11 @@ public class player_idel : SigleManger_Mono<player_idel>
         {
             Cur_Aromr.Add(aromr.Equip_Point, tem_list);
 
+        }
+
+        foreach (var item in tem_list)
+        {
+            item.SetActive(true);
         }
     }
 
