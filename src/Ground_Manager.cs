@@ -298,6 +298,8 @@ public class Ground_Manager : SigleManger_Mono<Ground_Manager>
         // Skips with chance 1 − spwn_rate; with spwn_rate 0.3, about 70 rolls in 100 return.
         if ( Random.Range(0, 100) < (1 - spwn_rate ) * 100)
         {
+            // A failed roll waits a whole cooldown before the next one.
+            last_bird_time = Time.time;
             return;
         }
         //定义时间

@@ -58,6 +58,8 @@ public class Obstacle_cell_spwn : MonoBehaviour
         {
             obstacle_point_list.Add(item);
         }
+        // A reused cell may come from a block that dropped a lane.
+        Can_Spwn_larger = true;
 
         switch (block_type)
         {

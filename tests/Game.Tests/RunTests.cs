@@ -43,6 +43,7 @@ namespace Game.Tests
                 foreach (var cell in Object.FindObjectsOfType<Obstacle_cell_spwn>())
                 {
                     Assert.Equal(Lanes[cell.block_type], cell.obstacle_point_list.Count);
+                    Assert.Equal(Lanes[cell.block_type] == 3, cell.Can_Spwn_larger);
                     cells++;
                 }
             }
