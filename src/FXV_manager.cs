@@ -38,9 +38,9 @@ public class FXV_manager : SigleManger_Mono<FXV_manager>
     {
             if(Vfx_dict.TryGetValue(vxf_name,out ParticleSystem vfx))
             {
-                // Stopping first restarts an effect that is already playing. The play_point
-                // argument is not used, so the effect plays where it already sits.
+                // Stopping first restarts an effect that is already playing, at play_point.
                 vfx.Stop();
+                vfx.transform.position = play_point;
 
                 vfx.Play();
             }

@@ -105,7 +105,7 @@ public class Tip_Panel : MonoBehaviour
                 color_change = true;
             }
         }
-        slide_direct.color = new Color(1f, 1f, 1f, 1f);
+        slide_direct.color = new Color(1f, 1f, 1f, Alhp);
     }
 
 

@@ -14,7 +14,9 @@ namespace Game.Tests
             var capsule = player.GetComponent<CapsuleCollider>();
             play.Do("wait 1.2", "swipe left", "wait 0.5");
             Assert.Equal(-3f, player.transform.position.x, 1);
-            Assert.True(Object.FindObjectsOfType<ParticleSystem>().Single(p => p.name == attack_VXF.Left_attack).isPlaying);
+            var effect = Object.FindObjectsOfType<ParticleSystem>().Single(p => p.name == attack_VXF.Left_attack);
+            Assert.True(effect.isPlaying);
+            Assert.Equal(player.transform.position.y + 1, effect.transform.position.y, 1);
 
             play.Do("swipe up", "wait 0.2");
             Assert.True(player.IsJump && player.transform.position.y > 1);
