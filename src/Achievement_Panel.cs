@@ -17,9 +17,9 @@ public class Achievement_Panel : MonoBehaviour
 
 
     /// <summary>
-    /// Subscribes on each enable but unsubscribes only in OnDestroy.
+    /// Subscribes once, and unsubscribes in OnDestroy.
     /// </summary>
-    private void OnEnable()
+    private void Awake()
     {
         SigleManger<EventManager>.instatnce.AddEvent("Update_Cup_count", Update_Cup_count);
     }

@@ -15,7 +15,7 @@ public class Game_State_Info : MonoBehaviour
 
 
 
-    private void OnEnable()
+    private void Awake()
     {
         SigleManger<EventManager>.instatnce.AddEvent<int>("Updata_Arrow_info", Updata_Arrow_info);
     }

@@ -26,9 +26,15 @@ public class Setting_Panel : SigleManger_Mono<Setting_Panel>
     {
         // Sliders are synced from the audio manager each time the panel is enabled.
         Updata_slider_bar();
-        // Added on every enable but removed only on destroy.
+        // Added on every enable and removed on disable.
         SigleManger<EventManager>.instatnce.AddEvent<string>("Set_Title_txt", Set_Title_txt);
         SigleManger<EventManager>.instatnce.AddEvent("Open_Setting_panel", Open_Setting_panel);
+    }
+
+    private void OnDisable()
+    {
+        SigleManger<EventManager>.instatnce.RemoveEvent<string>("Set_Title_txt", Set_Title_txt);
+        SigleManger<EventManager>.instatnce.RemoveEvent("Open_Setting_panel", Open_Setting_panel);
     }
 
     private void OnDestroy()
