@@ -10,16 +10,16 @@ public class Item_object : MonoBehaviour
     /// <summary>
     /// 初始化
     /// </summary>
-    /// <param name="date">相关物品数据</param>
+    /// <param name="data">相关物品数据</param>
     /// <param name="action">位置参数</param>
-    public void init_self(Item_Data date, UnityEngine.Events.UnityAction action)
+    public void init_self(Item_Data data, UnityAction action)
     {
         // The placement action runs before the data is copied. A null icon keeps the current Icon.
         action();
-        type = date.mate_type;
-        Score = date.Score;
-        if (date.Icon == null) return;
-        Icon = date.Icon;
+        type = data.mate_type;
+        Score = data.Score;
+        if (data.Icon == null) return;
+        Icon = data.Icon;
     }
 
     void Start()

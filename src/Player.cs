@@ -266,18 +266,18 @@ public class Player : MonoBehaviour
         string Attack_type;
         Vector3 pos = transform.position+Vector3.up;
         switch (attack_type) {
-            case global::attack_type.up:
+            case attack_type.up:
                 Attack_type = attack_VXF.Up_attack;
                 break;
-            case global::attack_type.right:
+            case attack_type.right:
                 Attack_type = attack_VXF.Right_attack;
                 anim.SetTrigger("right_attack");                
                 break;
-            case global::attack_type.left:
+            case attack_type.left:
                 Attack_type = attack_VXF.Left_attack;
                 anim.SetTrigger("left_attack");
                 break;
-            case global::attack_type.down:
+            case attack_type.down:
                 Attack_type = attack_VXF.Down_attack;				               
                 break;
             default:
