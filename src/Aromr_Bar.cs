@@ -33,8 +33,7 @@ public class Aromr_Bar : MonoBehaviour
         Aromr_Back_contain.GetComponentsInChildren<Image>(back_list);
         Aromr_Icon_contain.GetComponentsInChildren<Image>(Aromr_Icon_list);      
         foreach(Image item in Aromr_Icon_list) {
-            Aromr_info temp= new Aromr_info(item.name,item);
-            Aromr_Info_list.Add(temp);
+            Aromr_Info_list.Add(new Aromr_info(item.name,item));
         }
         if (SigleManger_Mono<Arom_Manager>.Instance.Cur_Player_Armor==null|| SigleManger_Mono<Arom_Manager>.Instance.Cur_Player_Armor.Count<1) {
             foreach (Aromr_info item in Aromr_Info_list) {
@@ -67,7 +66,7 @@ public class Aromr_Bar : MonoBehaviour
                 item.Aromr_Cur_Value--;
                 // With a max of 0 this divides by zero; the icon is hidden right after in that
                 // case.
-                item.Aromr_Icon.fillAmount =(float)(item.Aromr_Cur_Value) / (float)(item.Aromr_max_value);
+                item.Aromr_Icon.fillAmount =(float)item.Aromr_Cur_Value / item.Aromr_max_value;
                 if (item.Aromr_max_value == 0) {
                     Hide_Aromr(item.Aromr_type);
                 }

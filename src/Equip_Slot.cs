@@ -34,12 +34,10 @@ public class Equip_Slot : MonoBehaviour
         if (Equip_aromr == null)
             return;
 
-        // Kept in a local copy because the field is cleared below.
-        Aromr_Data _Cur = Equip_aromr;
-        SigleManger_Mono<player_idel>.Instance.UnEquip_Aromr(_Cur.Equip_Point);
+        SigleManger_Mono<player_idel>.Instance.UnEquip_Aromr(Equip_aromr.Equip_Point);
 
         // One piece goes back into the crafted stock.
-        SigleManger_Mono<Creat_Manager>.Instance.Add_Weapon(_Cur, 1);
+        SigleManger_Mono<Creat_Manager>.Instance.Add_Weapon(Equip_aromr, 1);
 
         Icon.sprite = SigleManger_Mono<Creat_Manager>.Instance.empty_icon;
 

@@ -86,7 +86,7 @@ public class Obstacle_spwn : MonoBehaviour
     public void Set_Fisson_Point()
     {
         if (block_type != "Fission") return;
-        Cur_Obstacle_point = transform.position + Vector3.back * (42) + obstacle_list.Count * Vector3.forward * 28; 
+        Cur_Obstacle_point = transform.position + Vector3.back * 42 + obstacle_list.Count * Vector3.forward * 28; 
 
     }
     public void Add_Obstacle()
@@ -111,7 +111,7 @@ public class Obstacle_spwn : MonoBehaviour
             // so block_type is set in time.
             obj_bj.GetComponent<Obstacle_cell_spwn>().Spwn_action(() => {
                 var a = obj_bj.GetComponent<Obstacle_cell_spwn>();
-                a.Spwn_Solo_Obstacle = (block_type == "left_solo" || block_type == "right_solo")?true:false;
+                a.Spwn_Solo_Obstacle = block_type == "left_solo" || block_type == "right_solo";
                 obj_bj.transform.parent = transform;
                 obj_bj.transform.position = Cur_Obstacle_point;
                 obj_bj.GetComponent<Obstacle_cell_spwn>().block_type = block_type;

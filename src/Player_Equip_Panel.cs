@@ -153,8 +153,7 @@ public class Player_Equip_Panel : MonoBehaviour
             {
                 SigleManger_Mono<Arrow_manager>.Instance.Have_Bow= true;
             }
-            Aromr_Data tem_data = item.Value.Equip_aromr;
-            tem.Add(tem_data);
+            tem.Add(item.Value.Equip_aromr);
         }
 
         SigleManger_Mono<SaveManager>.Instance.Update_Save_Equip_Aromr_data(tem);

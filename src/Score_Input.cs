@@ -22,9 +22,8 @@ public class Score_Input : MonoBehaviour
         string time = (Time.time - SigleManger_Mono<Score_Manager>.Instance.Start_Game_Time).ToString("0.00");
         int score = SigleManger_Mono<Score_Manager>.Instance.Cur_Score;
 
-        Score_info skore_info = new Score_info(name_text, time, score);
         // Only added to the in-memory save data; writing it to disk happens elsewhere.
-        SigleManger_Mono<SaveManager>.Instance.game_data.score_info.Add(skore_info);
+        SigleManger_Mono<SaveManager>.Instance.game_data.score_info.Add(new Score_info(name_text, time, score));
 
         hide_self();
     }

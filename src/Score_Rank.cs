@@ -66,11 +66,9 @@ public class Score_Rank : MonoBehaviour
         {
             for (int j = i; j < save_info.Count; j++)
             {
-                Score_info Score_Info = new Score_info();
-
                 if(save_info[i].score < save_info[j].score)
                 {
-                    Score_Info = save_info[i];
+                    Score_info Score_Info = save_info[i];
                     save_info[i] = save_info[j];
                     save_info[j] = Score_Info;
                 }

@@ -54,10 +54,10 @@ public class Setting_Panel : SigleManger_Mono<Setting_Panel>
     {
         // The value is floored to a tenth, scaled and shifted up by one; for example, 0.35 becomes
         // about 0.3, which shows 4. Values under 0.1 show 0.
-        SFX_tmp.text = "游戏音量:" + ((value / 1 - value % 0.1f) * 10 + 1).ToString();
-        if ((value / 1 - value % 0.1f) * 10 == 0)
+        SFX_tmp.text = "游戏音量:" + ((value - value % 0.1f) * 10 + 1).ToString();
+        if ((value - value % 0.1f) * 10 == 0)
         {
-            SFX_tmp.text = "游戏音量:" + (0).ToString();
+            SFX_tmp.text = "游戏音量:0";
         }
         SigleManger_Mono<Audio_Manager>.Instance.Set_SFX_audio(value);
 
@@ -68,10 +68,10 @@ public class Setting_Panel : SigleManger_Mono<Setting_Panel>
     {
         // Same mapping as the sound effects label; for example, 0.72 becomes about 0.7, which
         // shows 8.
-        BGM_tmp.text = "背景音量:" + ((value / 1 - value % 0.1f) * 10 + 1).ToString();
-        if ((value / 1 - value % 0.1f) * 10 == 0)
+        BGM_tmp.text = "背景音量:" + ((value - value % 0.1f) * 10 + 1).ToString();
+        if ((value - value % 0.1f) * 10 == 0)
         {
-            BGM_tmp.text = "背景音量:" + (0).ToString();
+            BGM_tmp.text = "背景音量:0";
         }
         SigleManger_Mono<Audio_Manager>.Instance.Set_BGM_audio(value);
     }

@@ -325,7 +325,7 @@ public class Obstacle_cell_spwn : MonoBehaviour
         foreach (var item in obstacle_list)
         {
             if (!item.activeSelf) continue;
-            if ((item.transform.position.z - 0) > -2) continue;
+            if (item.transform.position.z > -2) continue;
             SigleManger<PoolManager>.instatnce.PushObj(item.name, item);
         }
         Non_obstacle_list.Clear();
