@@ -41,10 +41,10 @@ public class Aromr_Bar : MonoBehaviour
             }
         } else {
             foreach (Aromr_info item in Aromr_Info_list) {
-                foreach (Aromr_Data caca in SigleManger_Mono<Arom_Manager>.Instance.Cur_Player_Armor) {
-                    if (item.Aromr_type == caca.Equip_Point.ToString()) {
-                        item.set_max_Value(caca.Aromr_value);
-                        item.Set_Aromr_Color(caca.material);
+                foreach (Aromr_Data data in SigleManger_Mono<Arom_Manager>.Instance.Cur_Player_Armor) {
+                    if (item.Aromr_type == data.Equip_Point.ToString()) {
+                        item.set_max_Value(data.Aromr_value);
+                        item.Set_Aromr_Color(data.material);
                     }
                 }
                 // Icons with no matching armour keep a max of 0 and are hidden.

@@ -74,11 +74,11 @@ public class Creat_Item_Slot : MonoBehaviour
             // Falls back to the empty sprite when the material has no item icon.
             Sprite Cur_icon = empty;
 
-            foreach (var text in SigleManger_Mono<Item_Manager>.Instance.Item_dict)
+            foreach (var item_data in SigleManger_Mono<Item_Manager>.Instance.Item_dict)
             {
-                if(text.Key == item.Key)
+                if(item_data.Key == item.Key)
                 {
-                    Cur_icon = text.Value.Icon;
+                    Cur_icon = item_data.Value.Icon;
                     break;
                 }
             }

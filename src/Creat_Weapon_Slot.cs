@@ -60,11 +60,11 @@ public class Creat_Weapon_Slot : MonoBehaviour
             // The empty sprite is kept when no item icon matches the material.
             Sprite Cur_icon = empty;
 
-            foreach (var text in SigleManger_Mono<Item_Manager>.Instance.Item_dict)
+            foreach (var item_data in SigleManger_Mono<Item_Manager>.Instance.Item_dict)
             {
-                if (text.Key == item.Key)
+                if (item_data.Key == item.Key)
                 {
-                    Cur_icon = text.Value.Icon;
+                    Cur_icon = item_data.Value.Icon;
                     break;
                 }
             }

@@ -18,7 +18,7 @@ public class Health_manager : MonoBehaviour
     public int Armor_Foot;
     public Dictionary<Equip_type,Aromr_Data > Armor_Dict;
 
-    private bool IsIinitia;
+    private bool IsInit;
     private bool IsDead;
     void Awake()
     {
@@ -41,8 +41,8 @@ public class Health_manager : MonoBehaviour
     public void Init_health()
     {
         // Guarded because it runs from Start and can also run from the "Init_health" event.
-        if (IsIinitia) return;
-        IsIinitia = true;
+        if (IsInit) return;
+        IsInit = true;
         // isClick adds one to maxhealth each time this runs, so the once-only guard is what keeps
         // it from growing.
         if (SigleManger_Mono<SaveManager>.Instance.game_data.isClick) maxhealth += 1;

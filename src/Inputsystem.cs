@@ -92,14 +92,14 @@ public class Inputsystem : SigleManger_Mono<Inputsystem>
         }
         
     }
-    public void Confirm_Direct(Vector2 diret)
+    public void Confirm_Direct(Vector2 direct)
     {
         input_type in_put;
         // The larger axis decides the direction; an equal pair counts as vertical.
-        if (Mathf.Abs(diret.x) > Mathf.Abs(diret.y))
+        if (Mathf.Abs(direct.x) > Mathf.Abs(direct.y))
         {
             // 水平滑动
-            if (diret.x > 0)
+            if (direct.x > 0)
             {
                 // 右滑动
                 IsRightSwipe = true;
@@ -116,7 +116,7 @@ public class Inputsystem : SigleManger_Mono<Inputsystem>
         else
         {
             // 垂直滑动
-            if (diret.y > 0)
+            if (direct.y > 0)
             {
                 // 上滑动
                 IsUpSwipe = true;

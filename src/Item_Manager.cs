@@ -6,7 +6,7 @@ public class Item_Manager : SigleManger_Mono<Item_Manager>
 {
     public int unit_spwn_Count_Max;
     public int unit_spwn_Count_Min;
-    private item_Table itme_table;//物品表
+    private item_Table item_table;//物品表
     public Dictionary<Material_type,Item_Data> Item_dict;//物品
     public Dictionary<Creat_name, Creat_Data> Creat_Item_dict;//制造物品
     public Dictionary<Item_Data, int> Cur_Had_Item;//本次获取物品
@@ -25,8 +25,8 @@ public class Item_Manager : SigleManger_Mono<Item_Manager>
         Cur_Had_Item = new Dictionary<Item_Data, int>();
         Creat_Item_dict = new Dictionary<Creat_name, Creat_Data>();
         Item_dict = new Dictionary<Material_type,Item_Data>();
-        itme_table = Resources.Load<item_Table>("Data/Item_Table");
-        foreach (Item_Data data in itme_table.item_list)
+        item_table = Resources.Load<item_Table>("Data/Item_Table");
+        foreach (Item_Data data in item_table.item_list)
         {
             // Only the first item of each material type is kept. Later duplicates in the table are
             // ignored.
@@ -73,8 +73,8 @@ public class Item_Manager : SigleManger_Mono<Item_Manager>
     /// 随即生成物品
     /// </summary>
     /// <param name="obstacle_point"></param>
-    /// <param name="parat"></param>
-    public void Spwn_mutiple_item(Vector3 obstacle_point, Transform parat,List<Vector3> can_Spwn_point)
+    /// <param name="parent"></param>
+    public void Spwn_mutiple_item(Vector3 obstacle_point, Transform parent,List<Vector3> can_Spwn_point)
     {
         // Range(0,100) yields 0 to 99, so values 41 to 99 return early. That gives about a 41%
         // chance to spawn.
@@ -95,13 +95,13 @@ public class Item_Manager : SigleManger_Mono<Item_Manager>
         }
         // Starts as a fresh non-null instance, so the null check below never returns. If nothing
         // matches, the last table match is not set and the default object is used.
-        Item_Data wood = new Item_Data();
-        foreach (Item_Data item_data in itme_table.item_list)
+        Item_Data item = new Item_Data();
+        foreach (Item_Data item_data in item_table.item_list)
         {
             if (item_data.mate_type == item_type)
-                wood = item_data;
+                item = item_data;
         }
-        if (wood == null) return;
+        if (item == null) return;
         //物品数量
         int mutiple_item_count = Random.Range(unit_spwn_Count_Min, unit_spwn_Count_Max);
         //间隔
@@ -111,11 +111,11 @@ public class Item_Manager : SigleManger_Mono<Item_Manager>
         //循环生成
         for (int i = 0; i < mutiple_item_count; i++)
         {
-            GameObject newitem = SigleManger<PoolManager>.instatnce.spwnObj("Prefab/Item/" + wood.mate_type.ToString());
+            GameObject newitem = SigleManger<PoolManager>.instatnce.spwnObj("Prefab/Item/" + item.mate_type.ToString());
             // The position callback runs immediately, inside init_self, so it sees this
             // iteration's i.
-            newitem.GetComponent<Item_object>().init_self(wood, () => {
-                newitem.transform.parent = parat;
+            newitem.GetComponent<Item_object>().init_self(item, () => {
+                newitem.transform.parent = parent;
                 newitem.transform.position = obstacle_point + Spwn_Way
                                 + Vector3.forward * item_gap * i;
             });

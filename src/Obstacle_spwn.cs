@@ -9,7 +9,7 @@ using UnityEngine.Events;
 public class Obstacle_spwn : MonoBehaviour
 {
     public List<Obstacle_cell_spwn> obstacle_list;
-    private float slef_distance;
+    private float Self_distance;
     public bool IsSpwning;
     private float Spwn_Gap_Distance;
     private Vector3 Start_Point;
@@ -25,9 +25,9 @@ public class Obstacle_spwn : MonoBehaviour
     void Start()
     {
         obstacle_list = new List<Obstacle_cell_spwn>();
-        slef_distance=SigleManger_Mono<Ground_Manager>.Instance.Block_Length;
+        Self_distance=SigleManger_Mono<Ground_Manager>.Instance.Block_Length;
         Spwn_Gap_Distance = SigleManger_Mono<Ground_Manager>.Instance.Obstacle_Gap_distance;
-        Start_Point = transform.position + Vector3.back * (slef_distance / 2);
+        Start_Point = transform.position + Vector3.back * (Self_distance / 2);
     }
     private void OnEnable()
     {
@@ -38,7 +38,7 @@ public class Obstacle_spwn : MonoBehaviour
     {
         // The first cell sits half a gap inside the back edge. Example: length 60 and gap 10 put
         // it 25 behind the block centre, with each later cell 10 further forward.
-        Start_Point = transform.position + Vector3.back * (slef_distance / 2-Spwn_Gap_Distance/2);
+        Start_Point = transform.position + Vector3.back * (Self_distance / 2-Spwn_Gap_Distance/2);
         Cur_Obstacle_point = Start_Point + obstacle_list.Count * Vector3.forward * Spwn_Gap_Distance;
         distance = Vector3.Distance(Cur_Obstacle_point, Vector3.zero);
         if (IsSpwning)
@@ -56,7 +56,7 @@ public class Obstacle_spwn : MonoBehaviour
     /// </summary>
     public void Spwn_new_Obstacle()
     {
-        Cur_Obstacle_point = transform.position + Vector3.back * (slef_distance / 2);
+        Cur_Obstacle_point = transform.position + Vector3.back * (Self_distance / 2);
         block_type = transform.parent.GetComponent<Ground_Move>().Block_type;
         block_stile = transform.parent.GetComponent<Ground_Move>().cur_type;
         obstacle_list.Clear();
@@ -73,7 +73,7 @@ public class Obstacle_spwn : MonoBehaviour
         {
             if (!item.gameObject.activeSelf) continue;
             if (item.transform.position.z >= SigleManger_Mono<Ground_Manager>.Instance.transform.position.z) continue;
-            if (Vector3.Distance(item.transform.position, SigleManger_Mono<Ground_Manager>.Instance.transform.position) <= slef_distance * 0.2f) continue;
+            if (Vector3.Distance(item.transform.position, SigleManger_Mono<Ground_Manager>.Instance.transform.position) <= Self_distance * 0.2f) continue;
            
             item.Clear_obstacle_list();
             SigleManger<PoolManager>.instatnce.PushObj("Prefab/Obstacle/obstacle_Cell", item.gameObject);
@@ -93,29 +93,29 @@ public class Obstacle_spwn : MonoBehaviour
     {
         
         // Waits until the next point is no more than one block length ahead of the ground manager.
-        if (Cur_Obstacle_point.z - SigleManger_Mono<Ground_Manager>.Instance.transform.position.z > slef_distance) return;
+        if (Cur_Obstacle_point.z - SigleManger_Mono<Ground_Manager>.Instance.transform.position.z > Self_distance) return;
         Set_Fisson_Point();
         
         // The next point is past the front edge, so the block is full and spawning stops.
-        if (Cur_Obstacle_point.z > transform.position.z+slef_distance/2)
+        if (Cur_Obstacle_point.z > transform.position.z+Self_distance/2)
         {
             IsSpwning = false;
             return;
         }
-        if (Vector3.Distance(Cur_Obstacle_point, SigleManger_Mono<Ground_Manager>.Instance.transform.position) < slef_distance * 1.5f)
+        if (Vector3.Distance(Cur_Obstacle_point, SigleManger_Mono<Ground_Manager>.Instance.transform.position) < Self_distance * 1.5f)
         {
-            GameObject obj_bj = SigleManger<PoolManager>.instatnce.spwnObj("Prefab/Obstacle/obstacle_Cell");
+            GameObject cell_obj = SigleManger<PoolManager>.instatnce.spwnObj("Prefab/Obstacle/obstacle_Cell");
             
           
             // The setup in this lambda runs inside Spwn_action, before the lanes are worked out,
             // so block_type is set in time.
-            obj_bj.GetComponent<Obstacle_cell_spwn>().Spwn_action(() => {
-                var a = obj_bj.GetComponent<Obstacle_cell_spwn>();
-                a.Spwn_Solo_Obstacle = block_type == "left_solo" || block_type == "right_solo";
-                obj_bj.transform.parent = transform;
-                obj_bj.transform.position = Cur_Obstacle_point;
-                obj_bj.GetComponent<Obstacle_cell_spwn>().block_type = block_type;
-                obstacle_list.Add(obj_bj.GetComponent<Obstacle_cell_spwn>());
+            cell_obj.GetComponent<Obstacle_cell_spwn>().Spwn_action(() => {
+                var cell = cell_obj.GetComponent<Obstacle_cell_spwn>();
+                cell.Spwn_Solo_Obstacle = block_type == "left_solo" || block_type == "right_solo";
+                cell_obj.transform.parent = transform;
+                cell_obj.transform.position = Cur_Obstacle_point;
+                cell_obj.GetComponent<Obstacle_cell_spwn>().block_type = block_type;
+                obstacle_list.Add(cell_obj.GetComponent<Obstacle_cell_spwn>());
                 
             }) ;
             // Items may only appear on the lanes this block type keeps: 0 is left, 1 centre, 2
@@ -144,7 +144,7 @@ public class Obstacle_spwn : MonoBehaviour
             }
 
             
-            SigleManger_Mono<Item_Manager>.Instance.Spwn_mutiple_item(Cur_Obstacle_point, obj_bj.transform, pos_list);
+            SigleManger_Mono<Item_Manager>.Instance.Spwn_mutiple_item(Cur_Obstacle_point, cell_obj.transform, pos_list);
         }
     }
 

@@ -31,10 +31,10 @@ public class Player_manager :SigleManger_Mono<Player_manager>
 		player.Attack_Lv = lv;
 	}
 
-	public void onHurt_player(Equip_type onhurt_point,enemy_type tpye) {
+	public void onHurt_player(Equip_type onhurt_point,enemy_type type) {
 		SigleManger_Mono<VXF_Manager>.Instance.Stop_frame();
 		player.anim.SetTrigger("red");
-		SigleManger<EventManager>.instatnce.InvokEvent("take_hurt", onhurt_point,tpye);
+		SigleManger<EventManager>.instatnce.InvokEvent("take_hurt", onhurt_point,type);
 	}
 
 	public void Ondead_player() {

@@ -10,12 +10,12 @@ public class Scene_Manager : SigleManger<Scene_Manager>
     /// Saves before the synchronous load so the state of the current scene is written; BGM is then
     /// switched to the track named after the scene.
     /// </summary>
-    public void Swicth_Scene (string Scenen_Name) 
+    public void Swicth_Scene (string Scene_Name) 
     {
         SigleManger_Mono<SaveManager>.Instance.Save_Game_Data();
-        SceneManager.LoadScene(Scenen_Name);
+        SceneManager.LoadScene(Scene_Name);
         SigleManger_Mono<Audio_Manager>.Instance.Stop_bgm();
-        SigleManger_Mono<Audio_Manager>.Instance.playe_bgm(Scenen_Name);
+        SigleManger_Mono<Audio_Manager>.Instance.playe_bgm(Scene_Name);
     }
 
     public string Cur_Scene ()
@@ -26,12 +26,12 @@ public class Scene_Manager : SigleManger<Scene_Manager>
     /// <summary>
     /// Music changes as soon as loading starts, not when the new scene is ready.
     /// </summary>
-    public IEnumerator Loading_game_scene (string Scenen_Name)
+    public IEnumerator Loading_game_scene (string Scene_Name)
     {
-        asop = SceneManager.LoadSceneAsync(Scenen_Name);
+        asop = SceneManager.LoadSceneAsync(Scene_Name);
         asop.allowSceneActivation = true;
         SigleManger_Mono<Audio_Manager>.Instance.Stop_bgm();
-        SigleManger_Mono<Audio_Manager>.Instance.playe_bgm(Scenen_Name);
+        SigleManger_Mono<Audio_Manager>.Instance.playe_bgm(Scene_Name);
         while (!asop.isDone)
         {
             yield return null;

@@ -80,10 +80,10 @@ public class enemy_Creeper : obstacle_enemy
             Attack_Desicion_player();
             return;
         }
-        Attaack_Desicion_Enemy();
+        Attack_Desicion_Enemy();
     }
     //对其他敌人造成伤害
-    public void Attaack_Desicion_Enemy()
+    public void Attack_Desicion_Enemy()
     {
         // Uses 1.5 times Boom_Range, the radius drawn by the gizmo, while the player check uses
         // Boom_Range alone.

@@ -158,31 +158,31 @@ public class Obstacle_cell_spwn : MonoBehaviour
     }
     public void Random_Spwn_obstacle()
     {
-        UnityAction<bool> Spwn_obstacle_actino;
+        UnityAction<bool> Spwn_obstacle_action;
         // Random.Range(0, 100) gives 0 to 99, so "<= 50" picks a large obstacle 51 times in 100
         // when allowed.
         if (Can_Spwn_larger&& Random.Range(0, 100)<=50)
         {
-            Spwn_obstacle_actino = Spwn_Large_Obstacle;
+            Spwn_obstacle_action = Spwn_Large_Obstacle;
         } 
         else
         {
-            Spwn_obstacle_actino = Spwn_Small_Obstacle;
+            Spwn_obstacle_action = Spwn_Small_Obstacle;
         }
         // Only a roll of 0 (1 in 100) takes the delayed path, where the obstacle appears in front
         // of the player with its animation.
         if(Random.Range(0,100)>0)
         {
-            Spwn_obstacle_actino(false);
+            Spwn_obstacle_action(false);
             return;
         }
-        StartCoroutine(Delay_Spwn(Spwn_obstacle_actino));
+        StartCoroutine(Delay_Spwn(Spwn_obstacle_action));
     }
     public void Spwn_Small_Solo_Obstacle(bool play_anim)
     {
         Non_obstacle_list.Clear();
 
-        int a = -1;
+        int index = -1;
         string path;
         // Takes the first lane whose point has Ground under it within 0.5 units; setting i to
         // Count ends the loop. If no lane has ground, nothing spawns.
@@ -190,23 +190,23 @@ public class Obstacle_cell_spwn : MonoBehaviour
         {
             if (Physics.OverlapSphere(obstacle_point_list[i].position, 0.5f, LayerMask.GetMask("Ground")).Length!=0)
             {
-                a = i;
+                index = i;
                 i = obstacle_point_list.Count;
             }
         }
-        if (a == -1) return;
+        if (index == -1) return;
         // Range(0, 10) > 6 makes an enemy 3 times in 10.
         if (Random.Range(0, 10) > 6)
         {
             path = small_name_list.Enemy_arr[Random.Range(0, small_name_list.Enemy_arr.Length)];
-            Creat_new_obstacle(path, obstacle_point_list[a], play_anim, true);
+            Creat_new_obstacle(path, obstacle_point_list[index], play_anim, true);
         }
         else
         {
             path = "Prefab/Obstacle/Small_Obj/";
             path += gameObject.transform.parent.GetComponent<Obstacle_spwn>().block_stile.ToString();
             path += small_name_list.obstacle_arr[Random.Range(0, small_name_list.obstacle_arr.Length-1)];
-            Creat_new_obstacle(path, obstacle_point_list[a], play_anim, false);
+            Creat_new_obstacle(path, obstacle_point_list[index], play_anim, false);
         }
     }
     public void Spwn_Small_Obstacle(bool play_anim)
@@ -265,7 +265,7 @@ public class Obstacle_cell_spwn : MonoBehaviour
         Non_obstacle_list.Clear();
     }
 
-    public void Creat_new_obstacle(string path,Transform parat,bool play_anim,bool IsEnemy)
+    public void Creat_new_obstacle(string path,Transform parent,bool play_anim,bool IsEnemy)
     {
         GameObject obstacle= SigleManger<PoolManager>.instatnce.spwnObj(path);
         obstacle_list.Add(obstacle);
@@ -287,7 +287,7 @@ public class Obstacle_cell_spwn : MonoBehaviour
             enemy.Spwn_action();
         }
         // Parented to the lane point and reset to zero offset so it sits exactly on the lane.
-        obstacle.transform.parent = parat;
+        obstacle.transform.parent = parent;
         obstacle.transform.localPosition = Vector3.zero;
         obstacle.transform.localRotation = Quaternion.Euler(Vector3.zero);
     }
