@@ -76,7 +76,7 @@ public class Achievement_Count : MonoBehaviour
         if (SigleManger_Mono<Player_manager>.Instance.player.Attack_Lv == 1)
         {
             Debug.Log("ddd");
-            SigleManger_Mono<Achievement_manager>.Instance.add_acm_Count(Achievement_Name.全场欢呼, 1);
+            SigleManger_Mono<Achievement_manager>.Instance.add_acm_Count(Achievement_Name._1974年在东南亚打自由搏击, 1);
         }
         kill_Count++;
     }
@@ -132,7 +132,7 @@ public class Achievement_Count : MonoBehaviour
 
         if (game_time >= 600)
         {
-            SigleManger_Mono<Achievement_manager>.Instance.Get_Achievement(Achievement_Name.这还是国内吗);
+            SigleManger_Mono<Achievement_manager>.Instance.Get_Achievement(Achievement_Name.根本停不下来);
         }
     }
     /// <summary>

@@ -37,7 +37,6 @@ public class Cup_type  //奖杯种类
 #region 成就各名称
 /// <summary>
 /// Each name's value is the key in the achievement table, so it must equal acm_name there exactly.
-/// Some field names differ from their values.
 /// </summary>
 public class Achievement_Name
 {
@@ -52,7 +51,7 @@ public class Achievement_Name
     public const string 菜鸡克高手 = "菜鸡克高手";
     public const string 怪物保护协会 = "怪物保护协会";
     public const string 没有那世俗的欲望 = "没有那世俗的欲望";
-    public const string 全场欢呼 = "1974年在东南亚打自由搏击";
+    public const string _1974年在东南亚打自由搏击 = "1974年在东南亚打自由搏击";
     public const string 是你吗杰洛特 = "是你吗杰洛特";
     public const string 光脚的不怕穿鞋的 = "光脚的不怕穿鞋的";
     public const string 开小差是吧 = "开小差是吧?";
@@ -70,7 +69,7 @@ public class Achievement_Name
     public const string 二向箔 = "二向箔";
     public const string 露出鸡脚了吧 = "露出鸡脚了吧!";
     public const string 失败的MAN = "失败的MAN";
-    public const string 这还是国内吗 = "根本停不下来";
+    public const string 根本停不下来 = "根本停不下来";
 
     public const string 大声发 = "大声发";
     public const string 原来你也玩魂斗罗 = "原来你也玩...魂斗罗";

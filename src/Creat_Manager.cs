@@ -263,8 +263,8 @@ public class Creat_Manager : SigleManger_Mono<Creat_Manager>
     /// 更新合成槽 -- Creat_Data
     /// </summary>
     /// <param name="creat_info_list"></param>
-    /// <param name="Aromr"></param>
-    public void Update_Table(List<Creat_Info> creat_info_list, Creat_Data Aromr)
+    /// <param name="creat_data"></param>
+    public void Update_Table(List<Creat_Info> creat_info_list, Creat_Data creat_data)
     {
         Clear_Table(true);//清除界面上的零件并返回背包
         int add_Item_Count_temp = 0;
@@ -274,17 +274,17 @@ public class Creat_Manager : SigleManger_Mono<Creat_Manager>
             // Same flow as the armor overload, except each point costs Unit_count of the recipe.
             // With Unit_count 5 and a bag of 12, the point fills and 7 stay in the bag.
             if (Slot_dic.ContainsKey(creat_info_slot.data)
-                && Slot_dic[creat_info_slot.data] >= Aromr.Unit_count)//如背包内存在该零件
+                && Slot_dic[creat_info_slot.data] >= creat_data.Unit_count)//如背包内存在该零件
             {
-                Change_Slot_dict(creat_info_slot.data, -Aromr.Unit_count);//在背包内删除该零件
-                Creat_table_Slot[creat_info_slot.Point_ID].Init_Slot(creat_info_slot.data, Aromr.Unit_count);//在创建槽创建该零件
+                Change_Slot_dict(creat_info_slot.data, -creat_data.Unit_count);//在背包内删除该零件
+                Creat_table_Slot[creat_info_slot.Point_ID].Init_Slot(creat_info_slot.data, creat_data.Unit_count);//在创建槽创建该零件
                 add_Item_Count_temp++;
             }
         }
         if (add_Item_Count_temp == creat_info_list.Count)
         {
             SigleManger<EventManager>.instatnce.InvokEvent("Show_Creat");//显示制作按钮
-            Prepear_Data = Aromr;
+            Prepear_Data = creat_data;
 
         }
         if (add_Item_Count_temp > 0)

@@ -33,26 +33,26 @@ public class Item_Manager : SigleManger_Mono<Item_Manager>
             if (!Item_dict.ContainsKey(data.mate_type))
             { Item_dict.Add(data.mate_type, data); }
         }
-        Init_Arom_table();
+        Init_Creat_table();
     }
 
     /// <summary>
     /// 制造表初始化
     /// </summary>
-    public void Init_Arom_table()
+    public void Init_Creat_table()
     {
         Creat_Table Creat_Item_table = Resources.Load<Creat_Table>("Data/Creat_Table");
         foreach (Creat_Data data in Creat_Item_table.Data_List)
         {
             // Fills each recipe point's data by material type. A point whose type is not in
             // Item_dict keeps whatever data it had.
-            Add_ItemToAromr(data.Creat_info);
+            Add_ItemToCreat(data.Creat_info);
             if (!Creat_Item_dict.ContainsKey(data.Creat_Name))
                 Creat_Item_dict.Add(data.Creat_Name, data);
         }
     }
 
-    public void Add_ItemToAromr(List<Creat_Info> info_list)
+    public void Add_ItemToCreat(List<Creat_Info> info_list)
     {
         foreach (Creat_Info _info in info_list)
         {

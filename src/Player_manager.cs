@@ -22,7 +22,7 @@ public class Player_manager :SigleManger_Mono<Player_manager>
 		Bow_anim = Bow.GetComponent<Animator>();
 		player = GetComponent<Player>();
 		health=GetComponent<Health_manager>();
-        Change_skin_to_steve(SigleManger_Mono<GameManager>.Instance.cur_Skin);
+        Change_skin(SigleManger_Mono<GameManager>.Instance.cur_Skin);
 	}
     private void OnDestroy() {
         Is_dead = false;
@@ -64,7 +64,7 @@ public class Player_manager :SigleManger_Mono<Player_manager>
 
 	
 
-	public void Change_skin_to_steve(skin_type skin) {
+	public void Change_skin(skin_type skin) {
 		// The material is loaded by enum name, so a material named like each skin_type value must
 		// exist under Resources/Skin.
 		player_skin.material = Resources.Load<Material>("Skin/" + skin.ToString());
