@@ -82,13 +82,7 @@ public class Pause_Panel : MonoBehaviour
 
     public void again_game_panel()
     {
-        if (SigleManger<Scene_Manager>.instatnce.Cur_Scene() == "CreatScene")
-        {
-            SigleManger<EventManager>.instatnce.InvokEvent("Set_Aromr_Value");
-            SigleManger<EventManager>.instatnce.InvokEvent("Save_Data");
-        }
-        Hide_Self();
-        SigleManger<Scene_Manager>.instatnce.Swicth_Scene("SampleScene");
+        Open_Game_Panel();
     }
 
     public void Updata_Score()
